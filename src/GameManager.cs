@@ -120,6 +120,10 @@ public class GameManager : MonoBehaviour
             }
 			Constant.deadSound();
         }
+        else
+        {
+            obj.GetComponent<MoveForword>().ResetHero();
+        }
     }
 
     public static void DecreaseEnemyLife(GameObject obj)
