@@ -86,9 +86,9 @@ public class GameCreator : MonoBehaviour
        
         levelUp.SetActive(true);
 
+        currentLevel++;
         numberOfEnemy = 3 + currentLevel-1;
 
-        currentLevel++;
         numberOfKilledEnemy = 0;
         numberOfBullets = numberOfEnemy*2;
         numberOfLiveEnemy = numberOfEnemy;
@@ -152,13 +152,13 @@ public class GameCreator : MonoBehaviour
             if (Mathf.Floor(Random.Range(1, 3)) == 1)
             {
                 bullet = Instantiate(Resources.Load<GameObject>("prefabs/" + tankNumber), LeftSide.transform.position
-                    , Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z)) as GameObject;
+                    , transform.rotation) as GameObject;
 
             }
             else
             {
                 bullet = Instantiate(Resources.Load<GameObject>("prefabs/" + tankNumber), RightSide.transform.position
-                    , Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z)) as GameObject;
+                    , transform.rotation) as GameObject;
             }
             bullet.GetComponent<EnemyMovement>().speedX = 100f;
 

@@ -48,6 +48,7 @@ public class GameManager : MonoBehaviour
 		dotCollected=0;
         gameStateBusy = true;
         startLine = false;
+        stopShake = false;
         HeroLife = 3;
         EnemyLife = 3;
         Invoke("dropBomb", 1);
@@ -192,7 +193,7 @@ public class GameManager : MonoBehaviour
 
 		if (level == 4)
 		{	
-		   if (PlayerPrefs.GetInt("HighLevel") < 8 && !PlayerPrefsX.GetBool("survivalUnlocked"))
+		   if (PlayerPrefs.GetInt("HighLevel") < 8 || PlayerPrefsX.GetBool("survivalUnlocked"))
 		   {
                 GameObject.Find("YouWin").GetComponent<SpriteRenderer>().sprite = Resources.Load("Sprites/Level_Complete", typeof (Sprite)) as Sprite;
 			    if (level != 5 && level != 8)

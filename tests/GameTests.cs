@@ -36,7 +36,7 @@ public class GameTests
     {
         PlayerPrefs.SetString("Mode", mode);
         PlayerPrefs.SetString("currentGun", "gun_8");
-        return Do("load Level_Select", "tap go", "wait 1.1");
+        return Do("load Level_Select", "wait 0.2", "tap go", "wait 1.1");
     }
 
     [Fact]
@@ -166,6 +166,9 @@ public class GameTests
         Assert.Contains("dialog Achievement", Do("hit Enemy HeroBullet", "hit Enemy HeroBullet", "hit Enemy HeroBullet"));
         Assert.Contains("scene SurvivalPlay", Do("yes"));
         Assert.True(PlayerPrefsX.GetBool("survivalUnlocked"));
+        Duel();
+        Do("hit Enemy HeroBullet", "hit Enemy HeroBullet", "hit Enemy HeroBullet", "wait 0.2");
+        Assert.Equal("Level_Complete", Sprite("YouWin"));
     }
 
     [Fact]
