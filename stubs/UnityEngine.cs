@@ -246,8 +246,11 @@ public static class Resources
     public static Object Load(string path, Type type)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
-        if (type == typeof(GameObject) && !prefabs.ContainsKey(path)) Register(path, new GameObject(name));
-        if (type == typeof(GameObject)) return prefabs[path];
+        if (type == typeof(GameObject))
+        {
+            if (!prefabs.ContainsKey(path)) Register(path, new GameObject(name));
+            return prefabs[path];
+        }
         Object asset = (Object)Activator.CreateInstance(type);
         asset.name = name;
         return asset;
