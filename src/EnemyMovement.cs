@@ -45,7 +45,7 @@ public class EnemyMovement : MonoBehaviour {
 	}
 
 	void Shoot () {
-		GameObject bullet = Instantiate (Resources.Load<GameObject> ("prefabs/EnemyBullet"), transform.position, Quaternion.identity) as GameObject;
+		GameObject bullet = Instantiate (Resources.Load<GameObject> ("prefabs/EnemyBullet"), transform.position, Quaternion.identity);
 		bullet.name = "EnemyBullet";
 	}
 

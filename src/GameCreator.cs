@@ -148,19 +148,19 @@ public class GameCreator : MonoBehaviour
                 tankNumber = Mathf.Floor(Random.Range(1, 3));
             }
 
-            GameObject bullet;
+            GameObject enemy;
             if (Mathf.Floor(Random.Range(1, 3)) == 1)
             {
-                bullet = Instantiate(Resources.Load<GameObject>("prefabs/" + tankNumber), LeftSide.transform.position
-                    , transform.rotation) as GameObject;
+                enemy = Instantiate(Resources.Load<GameObject>("prefabs/" + tankNumber), LeftSide.transform.position
+                    , transform.rotation);
 
             }
             else
             {
-                bullet = Instantiate(Resources.Load<GameObject>("prefabs/" + tankNumber), RightSide.transform.position
-                    , transform.rotation) as GameObject;
+                enemy = Instantiate(Resources.Load<GameObject>("prefabs/" + tankNumber), RightSide.transform.position
+                    , transform.rotation);
             }
-            bullet.GetComponent<EnemyMovement>().speedX = 100f;
+            enemy.GetComponent<EnemyMovement>().speedX = 100f;
 
         }
         if (numberOfEnemy > 0)

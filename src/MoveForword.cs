@@ -30,7 +30,7 @@ public class MoveForword : MonoBehaviour {
 	}
 
 	public void Fire () {
-		GameObject bullet = Instantiate (Resources.Load<GameObject> ("prefabs/HeroBullet"), transform.position, Quaternion.identity) as GameObject;
+		GameObject bullet = Instantiate (Resources.Load<GameObject> ("prefabs/HeroBullet"), transform.position, Quaternion.identity);
 		bullet.name = "HeroBullet";
 		ShowShots (shots - 1);
 		// Wave mode runs under a GameCreator with no GameManager.
