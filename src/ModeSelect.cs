@@ -12,7 +12,7 @@ public class ModeSelect : MonoBehaviour {
 			}
 			else
 			{
-			 	MobileNativeMessage nativeMessage = new MobileNativeMessage("Locked", "To play \"Survival Mode\" you have to finish \"Journey Mode\" first.");
+			 	new MobileNativeMessage("Locked", "To play \"Survival Mode\" you have to finish \"Journey Mode\" first.");
       			
 			}
 		}

@@ -17,9 +17,9 @@ namespace Soomla.Store.Example {
 		/// </summary>
 		void OnMouseDown() {
             try{
-			StoreInventory.BuyItem((gameObject).name);
+			StoreInventory.BuyItem(gameObject.name);
             }catch (Exception error){
-                MobileNativeMessage nativeMessage = new MobileNativeMessage("Error In-App-Purchase", error.Message, "Ok");
+                new MobileNativeMessage("Error In-App-Purchase", error.Message, "Ok");
             }
 		}
 	}
