@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviour
 
         HeroLife--;
         instance.heroLife.GetComponent<SpriteRenderer>().sprite = Resources.Load("Sprites/life_" + HeroLife, typeof(Sprite)) as Sprite;
-        Instantiate(Resources.Load<GameObject>("prefabs/Dead Particle"), new Vector3(obj.transform.position.x, obj.transform.position.y, -75), Quaternion.Euler(0, 0, 0));
+        Instantiate(Resources.Load<GameObject>("prefabs/Dead Particle"), new Vector3(obj.transform.position.x, obj.transform.position.y, -75), Quaternion.identity);
 		
 		
 		
@@ -132,7 +132,7 @@ public class GameManager : MonoBehaviour
         instance.shakeScreen();
         EnemyLife--;
         instance.enemyLife.GetComponent<SpriteRenderer>().sprite = Resources.Load("Sprites/enemy_life_" + EnemyLife, typeof(Sprite)) as Sprite;
-        Instantiate(Resources.Load<GameObject>("prefabs/Dead Particle"), new Vector3(obj.transform.position.x, obj.transform.position.y, -75), Quaternion.Euler(0, 0, 0));
+        Instantiate(Resources.Load<GameObject>("prefabs/Dead Particle"), new Vector3(obj.transform.position.x, obj.transform.position.y, -75), Quaternion.identity);
 
  
         Constant.enemyHurtSound();
