@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour
     public static int HeroLife = 1;
     public static int EnemyLife = 1;
     public static int dotCollected;
-    public static int thisLevelTotalDot;
+    public static int thisLevelKills;
 	
     public GameObject heroLife;
     public GameObject enemyLife;
@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("HighLevel", 1);
         }
         
-        thisLevelTotalDot = 0;
+        thisLevelKills = 0;
 		dotCollected=0;
         gameStateBusy = true;
         startLine = false;
@@ -138,10 +138,10 @@ public class GameManager : MonoBehaviour
         Constant.enemyHurtSound();
         if (EnemyLife <= 0)
         {
-            thisLevelTotalDot++;
-            if (thisLevelTotalDot > PlayerPrefs.GetInt("highKill") && PlayerPrefs.GetString("Mode") == "survival")
+            thisLevelKills++;
+            if (thisLevelKills > PlayerPrefs.GetInt("highKill") && PlayerPrefs.GetString("Mode") == "survival")
             {
-                PlayerPrefs.SetInt("highKill", thisLevelTotalDot);
+                PlayerPrefs.SetInt("highKill", thisLevelKills);
             }
             obj.transform.gameObject.active = false;
             if (PlayerPrefs.GetString("Mode") == "survival")
