@@ -1,4 +1,4 @@
-// The start: a console host that does Unity's part for the game's scripts. It holds the scene list, builds each
+// A console host that does Unity's part for the game's scripts. It holds the scene list, builds each
 // scene's objects from the project's components, runs the frames, and turns each typed line into a player's action.
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-// The jobs, played through the host; one class, since the game's state is static.
+// The game, played through the host; one class, since the game's state is static.
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
